@@ -5,7 +5,8 @@ using UnityEngine.UI;
 using System.Collections;
 
 /// <summary>
-/// Title menu: Up and Down move, Z picks. Item 0 starts the game and item 1 quits.
+/// Title menu: Up and Down move, Z picks. Item 0 starts the game, item 1 quits and item 2 opens the
+/// settings menu.
 /// </summary>
 public class TitleScreenController : MonoBehaviour
 {
@@ -92,6 +93,10 @@ public class TitleScreenController : MonoBehaviour
                 // Exit Game code here
                 Application.Quit();
                 Debug.Log("Player ended the game.");
+                break;
+            case 2:
+                settingsMenu.SetActive(true);
+                settingsMenuController.DisableTitleScreenInput();
                 break;
             default:
                 Debug.LogWarning("Unhandled menu item selection");
