@@ -9,6 +9,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.AddScene("TitleScreen", TitleScreen);
+        Engine.AddScene("SampleScene", SampleScene);
     }
 
     static void TitleScreen()

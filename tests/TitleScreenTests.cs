@@ -1,23 +1,17 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 public class TitleScreenTests
 {
-    internal static void Play(params string[] commands)
-    {
-        foreach (string command in commands) Program.Execute(command);
-    }
-
-    internal static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
-
     static float[] Alphas(params string[] names) => names.Select(name => Get<TMP_Text>(name).color.a).ToArray();
 
     public TitleScreenTests()
     {
-        Scenes.Register();
-        Engine.LoadScene("TitleScreen");
+        Load("TitleScreen");
     }
 
     [Fact]
@@ -27,6 +21,17 @@ public class TitleScreenTests
         Assert.Equal(new[] { 1f, 0.5f, 0.5f }, Alphas("Start", "Quit", "Settings"));
         Play("press DownArrow", "press DownArrow", "press DownArrow");
         Assert.Equal(new[] { 0.5f, 0.5f, 1f }, Alphas("Start", "Quit", "Settings"));
+    }
+
+    [Fact]
+    public void ZOnStartFadesScreenAndMusicOutThenLoadsTheRoom()
+    {
+        Play("press Z", "wait 1.5");
+        Assert.True(Get<Image>("Fade").color.a > 0.95f);
+        Assert.True(Get<AudioSource>("BGM").volume < 0.05f);
+        Assert.Equal("TitleScreen", Engine.SceneName);
+        Play("wait 1.1");
+        Assert.Equal("SampleScene", Engine.SceneName);
     }
 
     [Fact]
