@@ -139,6 +139,7 @@ public static partial class Scenes
         prizeExchangeController.soldOut.SetActive(false);
 
         var panels = new List<GameObject> { statusMenu, foodShop, prizeExchange, sleepMenu };
+        panels.AddRange(MiniGames(stats, sfx, iconRowController));
         var icons = new List<Image>();
         foreach (GameObject panel in panels)
         {

@@ -46,9 +46,11 @@ public class RoomTests
         Assert.False(Get<IconRowController>("IconRow").NoObjectsToggledOn);
         Assert.Null(GameObject.Find("PrizeExchange"));
 
-        Play("press X", "press RightArrow", "press RightArrow", "press RightArrow", "press Z");
+        Play("press X");
+        for (int i = 0; i < 8; i++) Play("press RightArrow");
+        Play("press Z");
         Assert.Null(GameObject.Find("FoodShop"));
-        Assert.NotNull(GameObject.Find("SleepMenu"));
+        Assert.NotNull(GameObject.Find("SuperChobuChan"));
     }
 
     [Fact]
