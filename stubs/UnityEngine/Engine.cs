@@ -114,17 +114,19 @@ namespace UnityEngine
         /// </summary>
         public static void Touch(GameObject a, GameObject b)
         {
-            bool trigger = a.GetComponent<Collider2D>().isTrigger || b.GetComponent<Collider2D>().isTrigger;
+            bool trigger = IsTrigger(a, b);
             contacts.Add((a, b, trigger));
             Message(a, b, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger);
         }
 
         public static void Part(GameObject a, GameObject b)
         {
-            bool trigger = a.GetComponent<Collider2D>().isTrigger || b.GetComponent<Collider2D>().isTrigger;
+            bool trigger = IsTrigger(a, b);
             contacts.RemoveAll(c => c.a == a && c.b == b || c.a == b && c.b == a);
             Message(a, b, trigger ? "OnTriggerExit2D" : "OnCollisionExit2D", trigger);
         }
+
+        static bool IsTrigger(GameObject a, GameObject b) => a.GetComponent<Collider2D>().isTrigger || b.GetComponent<Collider2D>().isTrigger;
 
         static void Message(GameObject a, GameObject b, string method, bool trigger)
         {
@@ -134,7 +136,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> AllObjects() => roots.ToList().SelectMany(Tree);
 
-        static IEnumerable<GameObject> Tree(Transform top) => new[] { top.gameObject }.Concat(top.children.ToList().SelectMany(Tree));
+        internal static IEnumerable<GameObject> Tree(Transform top) => new[] { top.gameObject }.Concat(top.children.ToList().SelectMany(Tree));
 
         /// <summary>Sends OnEnable and OnDisable to the behaviours under root whose state the change turns.</summary>
         internal static void Changing(GameObject root, Action change)

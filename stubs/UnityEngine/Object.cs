@@ -138,16 +138,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform)
-            {
-                if (found != null) break;
-                found = child.GetComponentInChildren<T>();
-            }
-            return found;
-        }
+        public T GetComponentInChildren<T>() => Engine.Tree(transform).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
     }
 
     public class Behaviour : Component
