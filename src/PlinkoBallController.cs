@@ -193,8 +193,7 @@ public class PlinkoBallController : MonoBehaviour
         {
             hasReset = true;
             Invoke("ResetBall", resetDelay);
-            // A miss takes the bet a second time on top of the amount charged in DropBall.
-            chobuStatManager.ChangePlayerMoney(-betAmount);
+            // The bet was already charged in DropBall, so a miss takes nothing more.
             sfxSource.PlayOneShot(loseClip);
             UpdateUIText();
             Debug.Log("Missed the target. XP: " + chobuStatManager.playerXP + ", Money: " + chobuStatManager.playerMoney);

@@ -36,7 +36,7 @@ public class MiniGameTests
         Assert.True(Get<IconRowController>("IconRow").enabled);
 
         Play("press Space", "touch Ball Floor", "wait 5");
-        Assert.Equal(50f, pet.playerMoney);
+        Assert.Equal(60f, pet.playerMoney);
     }
 
     [Fact]
