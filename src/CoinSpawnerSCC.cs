@@ -57,12 +57,14 @@ public class CoinSpawnerSCC : MonoBehaviour
     }
 
     /// <summary>
-    /// Coroutines still waiting are not stopped, so a coin can appear after the game ends.
+    /// Also stops the respawns still waiting, so no coin appears after the game ends.
     /// </summary>
     public void EndGame()
     {
         // End the game
         isGameStarted = false;
+        StopAllCoroutines();
+        isSpawning.Clear();
 
         // Destroy spawned coins
         foreach (var coin in spawnedCoins)

@@ -57,6 +57,9 @@ public class HeartSpawnerSCC : MonoBehaviour
     /// </summary>
     public void EndGame()
     {
+        // Spawns still waiting are stopped, so no heart appears after the game ends.
+        StopAllCoroutines();
+        isSpawning.Clear();
         // Destroy spawned hearts
         foreach (var heart in spawnedHearts)
         {

@@ -134,7 +134,7 @@ public class MiniGameTests
         Assert.NotNull(GameObject.Find("Heart2"));
 
         GameObject.Find("Player").transform.position = new Vector3(3f, 3f, 0f);
-        Play("touch Player Enemy", "part Player Enemy", "touch Player Enemy");
+        Play("touch Player Coin(Clone)", "touch Player Enemy", "part Player Enemy", "wait 0.1", "touch Player Enemy");
         Assert.Equal(new Vector3(6f, -1f, 0f), Position("Enemy"));
         Play("wait 0.1");
         Assert.Equal(Position("Door1"), Position("Player"));
@@ -142,10 +142,11 @@ public class MiniGameTests
         Assert.NotNull(GameObject.Find("Heart3"));
         Assert.Null(GameObject.Find("Heart(Clone)"));
         Assert.Null(GameObject.Find("Coin(Clone)"));
-        Assert.Equal(51f, pet.playerMoney);
+        Assert.Equal(52f, pet.playerMoney);
 
-        Play("press Z");
-        Assert.NotNull(GameObject.Find("Coin(Clone)"));
+        Play("wait 2", "press Z");
+        Assert.Null(GameObject.Find("Heart(Clone)"));
+        Assert.Equal(new[] { 1, 1 }, new[] { "CoinPlatform1", "CoinPlatform2" }.Select(p => GameObject.Find(p).transform.childCount));
     }
 
     [Fact]

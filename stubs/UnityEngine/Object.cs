@@ -168,6 +168,8 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine coroutine) => Engine.coroutines.Remove(coroutine);
 
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
+
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
     }
 
