@@ -148,7 +148,7 @@ public static partial class Scenes
 
     static Transform Platform(string name, GameObject parent, float x, float y, float width)
     {
-        Transform platform = Art(name, parent, x, y, "platform").transform;
+        Transform platform = Solid(name, parent, x, y, "platform", "Ground", false).transform;
         platform.localScale = new Vector3(width, 0.5f, 1f);
         return platform;
     }

@@ -7,6 +7,7 @@ public class ChobuSideController : MonoBehaviour
     public float moveSpeed = 5f;
     public float jumpForce = 10f;
     private bool isGrounded;
+    private int groundContacts; // Ground colliders touched right now
 
     [Header("Sound Settings")]
     public AudioSource sfxSource;        //Audio source for the effects
@@ -129,6 +130,7 @@ public class ChobuSideController : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("Ground"))
         {
+            groundContacts++;
             isGrounded = true;  // Player is grounded if they are on the ground
         }
     }
@@ -137,7 +139,8 @@ public class ChobuSideController : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("Ground"))
         {
-            isGrounded = false;  // Player is no longer grounded if they leave the ground
+            groundContacts--;
+            isGrounded = groundContacts > 0;  // Player is no longer grounded once they leave the last ground
         }
     }
 }

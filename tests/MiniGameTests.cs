@@ -117,7 +117,10 @@ public class MiniGameTests
         Play("touch Player Ground", "press Space");
         Assert.Equal(10f, body.velocity.y);
         body.velocity = Vector2.zero;
-        Play("part Player Ground", "press Space");
+        Play("touch Player EnemyPlatform", "part Player Ground", "press Space");
+        Assert.Equal(10f, body.velocity.y);
+        body.velocity = Vector2.zero;
+        Play("part Player EnemyPlatform", "press Space");
         Assert.Equal(0f, body.velocity.y);
     }
 
