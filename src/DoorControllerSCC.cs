@@ -9,6 +9,7 @@ public class DoorControllerSCC : MonoBehaviour
     [Header("Teleport Settings")]
     public bool isTeleporting = false;
     public float fadeDuration = 0.5f;
+    private bool playerInRange;
     [Header("Sound Settings")]
     public AudioSource sfxSource;
     public AudioClip doorClip;
@@ -57,14 +58,29 @@ public class DoorControllerSCC : MonoBehaviour
     }
 
     /// <summary>
-    /// GetKeyDown is reliable only in frames where this physics callback runs, so a key press can
-    /// be missed.
+    /// The key is read here, every frame, as GetKeyDown in a physics callback can miss a press.
     /// </summary>
-    void OnTriggerStay2D(Collider2D collision)
+    void Update()
     {
-        if (collision.CompareTag("Player") && Input.GetKeyDown(KeyCode.UpArrow))
+        if (playerInRange && Input.GetKeyDown(KeyCode.UpArrow))
         {
             UseDoor();
+        }
+    }
+
+    void OnTriggerStay2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player"))
+        {
+            playerInRange = true;
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player"))
+        {
+            playerInRange = false;
         }
     }
 
