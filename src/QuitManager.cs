@@ -65,8 +65,8 @@ public class QuitManager : MonoBehaviour
             {
                 if (activeOption == yesOption)
                 {
-                    // The quit menu stays open and keeps reading input during the fade, so
-                    // pressing Z again starts another fade coroutine.
+                    // Input stops for the fade, so pressing Z again starts no second fade.
+                    enabled = false;
                     StartCoroutine(FadeOutAndLoadScene("TitleScreen"));
                 }
                 else if (activeOption == noOption)

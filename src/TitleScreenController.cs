@@ -63,10 +63,9 @@ public class TitleScreenController : MonoBehaviour
 
     void UpdateSelection()
     {
+        audioSource.PlayOneShot(moveSound);
         for (int i = 0; i < menuItems.Length; i++)
         {
-            // Inside the loop, so the move sound plays once per menu item, including at Start.
-            audioSource.PlayOneShot(moveSound);
             // Store the current color
             Color textColor = menuItems[i].color;
 
@@ -84,8 +83,8 @@ public class TitleScreenController : MonoBehaviour
         {
             case 0:
                
-                // Repeated Z presses during the fade each start another coroutine and another
-                // scene load.
+                // Input stops for the fade, so a second Z starts no second fade or scene load.
+                enabled = false;
                 StartCoroutine(FadeOutAndLoadScene("SampleScene"));
                 
                 break;
