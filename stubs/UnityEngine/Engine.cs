@@ -138,7 +138,10 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Tree(Transform top) => new[] { top.gameObject }.Concat(top.children.ToList().SelectMany(Tree));
 
-        /// <summary>Sends OnEnable and OnDisable to the behaviours under root whose state the change turns.</summary>
+        /// <summary>
+        /// Sends OnEnable and OnDisable to the behaviours under root whose state the change turns, and
+        /// stops the coroutines of objects it deactivates.
+        /// </summary>
         internal static void Changing(GameObject root, Action change)
         {
             List<MonoBehaviour> Live() => Tree(root.transform).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.isActiveAndEnabled).ToList();
@@ -147,6 +150,7 @@ namespace UnityEngine
             List<MonoBehaviour> after = Live();
             foreach (MonoBehaviour behaviour in before.Except(after)) Call(behaviour, "OnDisable");
             foreach (MonoBehaviour behaviour in after.Except(before)) Call(behaviour, "OnEnable");
+            coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);
         }
 
         /// <summary>Calls a message by name, private ones included, as Unity does.</summary>
