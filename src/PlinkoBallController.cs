@@ -28,7 +28,7 @@ public class PlinkoBallController : MonoBehaviour
     public float moveSpeed = 10f;
     public float resetDelay = 5f;
     Vector2 startPosition;
-    private bool isGrounded = true;
+    private bool isHeld = true;
     [Header("Board Settings")]
     public Board[] boards;
     private int currentBoardIndex = 0;
@@ -59,7 +59,7 @@ public class PlinkoBallController : MonoBehaviour
 
     void Update()
     {
-        if (isGrounded)
+        if (isHeld)
         {
             HandleInput();
         }
@@ -146,7 +146,7 @@ public class PlinkoBallController : MonoBehaviour
         if (chobuStatManager.playerMoney >= betAmount)
         {
             rb.isKinematic = false;
-            isGrounded = false;
+            isHeld = false;
             chobuStatManager.ChangePlayerMoney(-betAmount);
             chobuStatManager.ChangePlayerXP(5);
             // Disables the whole activity bar component until ResetBall turns it back on.
@@ -211,7 +211,7 @@ public class PlinkoBallController : MonoBehaviour
         transform.position = startPosition;
         sfxSource.PlayOneShot(resetClip);
         UpdateUIText();
-        isGrounded = true;
+        isHeld = true;
         Debug.Log("Ball has been reset.");
         activityBar.enabled = true;
     }

@@ -17,10 +17,10 @@ public class ScrollBackground : MonoBehaviour
     /// </summary>
     void Update()
     {
-        // Calculate new position
-        float newPosition = Mathf.Repeat(Time.time * scrollSpeed, tileSizeX);
+        // Calculate the scroll offset
+        float offset = Mathf.Repeat(Time.time * scrollSpeed, tileSizeX);
 
         // Update background position
-        transform.position = startPosition + Vector3.left * newPosition;
+        transform.position = startPosition + Vector3.left * offset;
     }
 }
