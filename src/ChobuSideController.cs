@@ -43,11 +43,10 @@ public class ChobuSideController : MonoBehaviour
         // Raw input is -1, 0 or 1 with no smoothing, so the player stops as soon as the key is
         // released.
         float moveInput = Input.GetAxisRaw("Horizontal");
-        Vector2 movement = new Vector2(moveInput, 0);
 
         // Only horizontal velocity is overwritten each frame; the current vertical velocity is
         // kept so gravity and jumps carry on.
-        rb.velocity = new Vector2(movement.x * moveSpeed, rb.velocity.y);
+        rb.velocity = new Vector2(moveInput * moveSpeed, rb.velocity.y);
 
         bool isMoving = Mathf.Abs(moveInput) > 0.1f;
         animator.SetBool("IsMoving", isMoving);

@@ -165,7 +165,7 @@ public class PlinkoBallController : MonoBehaviour
     void UpdateUIText()
     {
         // Update money text
-        moneyText.text = chobuStatManager.playerMoney.ToString() + "";
+        moneyText.text = chobuStatManager.playerMoney.ToString();
     }
 
     void OnTriggerEnter2D(Collider2D collision)

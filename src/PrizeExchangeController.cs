@@ -161,8 +161,7 @@ public class PrizeExchangeController : MonoBehaviour
         {
             Color.RGBToHSV(renderer.color, out float h, out float s, out float v);
             v = brightness;
-            Color newColor = Color.HSVToRGB(h, s, v);
-            renderer.color = newColor;
+            renderer.color = Color.HSVToRGB(h, s, v);
         }
     }
 

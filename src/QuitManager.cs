@@ -103,8 +103,7 @@ public class QuitManager : MonoBehaviour
             fadeOutImage.color = new Color(0f, 0f, 0f, alpha);
 
             // Reduce volume
-            float volume = Mathf.Lerp(initialVolume, 0f, timer / fadeDuration);
-            bgmSource.volume = volume;
+            bgmSource.volume = Mathf.Lerp(initialVolume, 0f, timer / fadeDuration);
 
             timer += Time.deltaTime;
             yield return null;

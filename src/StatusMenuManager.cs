@@ -33,8 +33,7 @@ public class StatusMenuManager : MonoBehaviour
     {
         // Happiness is the sum of energy and hunger over a 0–20 range. Example: energy 6 and
         // hunger 4 fill the bar halfway.
-        float happyBarValue = Mathf.Clamp01((chobuStatManager.playerEnergy + chobuStatManager.playerHunger) / 20f);
-        happyBar.fillAmount = happyBarValue;
+        happyBar.fillAmount = Mathf.Clamp01((chobuStatManager.playerEnergy + chobuStatManager.playerHunger) / 20f);
 
         // Below 3 on the 0–10 scale the bar turns red as a warning.
         if (chobuStatManager.playerEnergy < 3)

@@ -26,8 +26,7 @@ public class SystemTimeClock : MonoBehaviour
         DateTime systemTime = DateTime.Now;
 
         // Example output: "3:07PM    Tue 5".
-        string formattedTime = string.Format("{0:h:mmtt    ddd d}", systemTime);
-        textClock.text = formattedTime;
+        textClock.text = string.Format("{0:h:mmtt    ddd d}", systemTime);
     }
 
 
