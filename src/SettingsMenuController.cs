@@ -95,7 +95,7 @@ public class SettingsMenuController : MonoBehaviour
         currentSelectionIndex = Mathf.Clamp(currentSelectionIndex, 0, childTexts.Count - 1);
 
         // Change alpha of selected item back to normal
-        childTexts[currentSelectionIndex].color = new Color(0f, 0f, 0f, 1f);
+        childTexts[currentSelectionIndex].color = Color.black;
 
         yield return new WaitForSeconds(navigationCooldown);
 
